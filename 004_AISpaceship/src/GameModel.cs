@@ -48,7 +48,7 @@ namespace AISpaceship
 		Acceleration_3D jetAcceleration=new Acceleration_3D();
 		Acceleration_3D resistanceAcceleration=new Acceleration_3D();
 
-		ControlState currentControlState=ControlState.none;
+		ControlState currentControlState=ControlState.None;
 		public ControlState CurrentControlState
 		{
 			get{return currentControlState;}
@@ -629,43 +629,43 @@ namespace AISpaceship
 			
 			// Only one direction of thrust applies at a time. A state not listed here keeps the
 			// previous jet acceleration.
-			if(aerocraft.CurrentControlState==ControlState.left)
+			if(aerocraft.CurrentControlState==ControlState.Leftward)
 			{
 				SetAerocraftAcceleration(-jetA,0,0);
 			}
 			else
 			{
-				if(aerocraft.CurrentControlState==ControlState.right)
+				if(aerocraft.CurrentControlState==ControlState.Rightward)
 				{
 					SetAerocraftAcceleration(jetA,0,0);
 				}
 				else
 				{
-					if(aerocraft.CurrentControlState==ControlState.up)
+					if(aerocraft.CurrentControlState==ControlState.Upward)
 					{
 						SetAerocraftAcceleration(0,jetA,0);
 					}
 					else
 					{
-						if(aerocraft.CurrentControlState==ControlState.down)
+						if(aerocraft.CurrentControlState==ControlState.Downward)
 						{
 							SetAerocraftAcceleration(0,-jetA,0);
 						}
 						else
 						{
-							if(aerocraft.CurrentControlState==ControlState.forward)
+							if(aerocraft.CurrentControlState==ControlState.Forward)
 							{
 								SetAerocraftAcceleration(0,0,jetA);
 							}
 							else
 							{
-								if(aerocraft.CurrentControlState==ControlState.back)
+								if(aerocraft.CurrentControlState==ControlState.Backward)
 								{
 									SetAerocraftAcceleration(0,0,-jetA);
 								}
 								else
 								{
-									if(aerocraft.CurrentControlState==ControlState.none)
+									if(aerocraft.CurrentControlState==ControlState.None)
 									{
 										SetAerocraftAcceleration(0,0,0);
 									}
@@ -691,4 +691,4 @@ namespace AISpaceship
 	}//class GameModel
 }//namespace 
 
-public enum ControlState{left,right,up,down,forward,back,none};
+public enum ControlState{Leftward,Rightward,Upward,Downward,Forward,Backward,None};

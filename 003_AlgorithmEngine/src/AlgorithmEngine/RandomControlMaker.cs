@@ -15,12 +15,12 @@ namespace AlgorithmEngine
 			switch (i)
 			{
 			    case 0: return ControlState.None;
-			    case 1: return ControlState.Brake;
+			    case 1: return ControlState.Forward;
 			    case 2: return ControlState.Backward;
-			    case 3: return ControlState.Left;
-			    case 4: return ControlState.Right;
-			    case 5: return ControlState.Yaw;
-				case 6: return ControlState.Pitch;
+			    case 3: return ControlState.Leftward;
+			    case 4: return ControlState.Rightward;
+			    case 5: return ControlState.Upward;
+				case 6: return ControlState.Downward;
 				default: return ControlState.None;
 			}
 		}
