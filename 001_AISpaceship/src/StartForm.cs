@@ -117,6 +117,7 @@ namespace AISpaceship
 
         private void StartForm_Load(object sender, EventArgs e)
         {
+            GlobeParameter.Init();
         }
 
         private void butStartPlayer_MouseEnter(object sender, EventArgs e)
