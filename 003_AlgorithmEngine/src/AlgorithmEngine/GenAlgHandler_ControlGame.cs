@@ -34,8 +34,14 @@ namespace AlgorithmEngine
 			}
 		}
 		
+		/// <summary>
+		/// The time of one randomly chosen action changes by up to maximumTimeChange either way.
+		/// </summary>
 		public void Mutate(Genome genome)
 		{
+			List<int> timeList = ((Genome_Control)genome).TimeList;
+			int index = MakeRandom.RapidBetween(0, timeList.Count-1);
+			timeList[index] += MakeRandom.RapidBetween(-maximumTimeChange, maximumTimeChange);
 		}
 		
 		/// <summary>
