@@ -8,12 +8,7 @@ namespace AISpaceship.Tests
 	{
 		public FrameFormTests()
 		{
-			GlobeParameter.Init();
-			GameModel.WorldLength = 2000;
-			GameModel.WorldWidth = GameModel.WorldHight = 1000;
-			GameModel.randomStarNum = 20;
-			GameModel.randomStarMinimumRadius = 10;
-			GameModel.randomStarMaximumRadius = 20;
+			Ui.SmallWorld(1000, 20, 10, 20);
 		}
 
 		[Theory]
@@ -26,16 +21,26 @@ namespace AISpaceship.Tests
 			Ui.Click(ff, "butStart");
 			ProcessControler pc = Ui.Field<ProcessControler>(ff, "processControler");
 			Assert.IsType(runner, pc);
+			GameModel gm = Ui.Field<GameModel>(pc, "gameModel");
 			Thread worker = Ui.Field<Thread>(pc, "threadForDemo");
 			Assert.True(worker.IsAlive);
 			Ui.Click(ff, "butStop");
+			Ui.Pump(100);
+			float held = gm.GetCurrentTime();
+			Ui.Pump(200);
+			Assert.Equal(held, gm.GetCurrentTime());
 			Ui.Click(ff, "butReturn");
+			Assert.True(Ui.PumpUntil(() => gm.GetCurrentTime() != held));
+			Ui.Click(ff, "butStop");
+			Ui.Pump(100);
+			held = gm.GetCurrentTime();
 			Ui.Click(ff, "butEnd");
 			Assert.True(worker.Join(5000));
 			Assert.Null(Ui.Field<Thread>(pc, "threadForDemo"));
 
 			Ui.Click(ff, "butStart");
-			Ui.Pump(300);
+			Assert.Same(pc, Ui.Field<ProcessControler>(ff, "processControler"));
+			Assert.True(Ui.PumpUntil(() => gm.GetCurrentTime() > 100, 3000));
 			Form render = null;
 			foreach (Form f in Application.OpenForms)
 				if (f.Text == "AISpaceship")

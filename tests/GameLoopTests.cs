@@ -37,12 +37,7 @@ namespace AISpaceship.Tests
 	{
 		public GameLoopTests()
 		{
-			GlobeParameter.Init();
-			GameModel.WorldLength = 2000;
-			GameModel.WorldWidth = GameModel.WorldHight = 600;
-			GameModel.randomStarNum = 3;
-			GameModel.randomStarMinimumRadius = 1;
-			GameModel.randomStarMaximumRadius = 2;
+			Ui.SmallWorld(600, 3, 1, 2);
 		}
 
 		[Fact]

@@ -24,12 +24,7 @@ namespace AISpaceship.Tests
 	{
 		public GenAlgTests()
 		{
-			GlobeParameter.Init();
-			GameModel.WorldLength = 2000;
-			GameModel.WorldWidth = GameModel.WorldHight = 1000;
-			GameModel.randomStarNum = 20;
-			GameModel.randomStarMinimumRadius = 10;
-			GameModel.randomStarMaximumRadius = 20;
+			Ui.SmallWorld(1000, 20, 10, 20);
 		}
 
 		private static Genome_Control NewGenome(int length, float fitness)

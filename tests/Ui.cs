@@ -44,6 +44,17 @@ namespace AISpaceship.Tests
 			throw new MissingFieldException(name);
 		}
 
+		/// <summary>The default settings, on a world 2000 long with a few small stars.</summary>
+		public static void SmallWorld(float across, int stars, float minimumRadius, float maximumRadius)
+		{
+			GlobeParameter.Init();
+			GameModel.WorldLength = 2000;
+			GameModel.WorldWidth = GameModel.WorldHight = across;
+			GameModel.randomStarNum = stars;
+			GameModel.randomStarMinimumRadius = minimumRadius;
+			GameModel.randomStarMaximumRadius = maximumRadius;
+		}
+
 		public static void Click(Form form, string button)
 		{
 			((Button)form.Controls.Find(button, true)[0]).PerformClick();

@@ -52,6 +52,8 @@ namespace AISpaceship
                 processPerspective = pt;
             }
             labState.Text = "运行中";
+            // A pause left from the last run would hold the new one.
+            processControler.ReturnTask();
             processControler.StartTask();
         }
 

@@ -157,14 +157,14 @@ namespace AISpaceship
         }
 
         /// <summary>
-        /// Presentation resources are released before the thread is stopped, so the game loop may
-        /// briefly run with a released presenter.
+        /// The thread is stopped before the presentation resources are released, so the game loop
+        /// never runs with a released presenter.
         /// </summary>
         public override void Dispose()
         {
+            ExitThread();
             if (logicControler.PresentationControler != null)
                 logicControler.PresentationControler.ReleaseResource();
-            ExitThread();
         }
 
         #endregion IDisposable 成员
@@ -317,13 +317,13 @@ namespace AISpaceship
 
         public override void Dispose()
         {
+            ExitThread();
+
             if (noDemoPresentationControler != null)
                 noDemoPresentationControler.ReleaseResource();
 
             if (demoPresentationControler != null)
                 demoPresentationControler.ReleaseResource();
-
-            ExitThread();
         }
 
         #endregion IDisposable 成员
