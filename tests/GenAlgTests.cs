@@ -154,6 +154,7 @@ namespace AISpaceship.Tests
 			GenAlgHandler_ControlGame handler = new GenAlgHandler_ControlGame_Sorted();
 			Genome_Control parent = NewGenome(100, 0);
 			parent.length = 60;
+			int mutations = 0;
 			for (int i = 0; i < 200; i++)
 			{
 				Genome baby1 = null, baby2 = null;
@@ -171,7 +172,9 @@ namespace AISpaceship.Tests
 				Assert.InRange(changes.Length, 0, 1);
 				Assert.All(changes, d => Assert.InRange(d, -50, 50));
 				Assert.Equal(parent.ActionList, mutated.ActionList);
+				mutations += changes.Length;
 			}
+			Assert.True(mutations > 150);
 		}
 	}
 }
