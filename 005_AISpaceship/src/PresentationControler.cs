@@ -116,7 +116,8 @@ namespace AISpaceship
 		public void ReleaseResource()
 		{
 			released = true;
-			form.Close();
+			// Dispose, not Close: Mono ignores Close while another modal form is the active one.
+			form.Dispose();
 		}
 
 		/// <summary>
