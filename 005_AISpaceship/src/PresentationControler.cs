@@ -43,7 +43,6 @@ namespace AISpaceship
 		protected Form form;
 		protected GraphicEngine graphicEngine;
 		private bool drawOnPaint;
-		private bool released;
 
 		public PresentationControler_WithForm(GameModel gm, LogicControler lc)
 		{
@@ -95,8 +94,9 @@ namespace AISpaceship
 			form.MouseWheel += delegate(object sender, MouseEventArgs e) { graphicEngine.OnMouseWheel(e.Delta); };
 			form.KeyDown += Form_KeyDown;
 			form.KeyUp += Form_KeyUp;
-			// The window closes with its runner only, so no frame is handed to a closed window.
-			form.FormClosing += delegate(object sender, FormClosingEventArgs e) { e.Cancel = !released; };
+			// The window goes with its runner only (ReleaseResource disposes it, which raises no
+			// FormClosing), so no frame is handed to a closed window.
+			form.FormClosing += delegate(object sender, FormClosingEventArgs e) { e.Cancel = true; };
 		}
 
 		protected virtual void Form_KeyDown(object sender, KeyEventArgs e)
@@ -115,7 +115,6 @@ namespace AISpaceship
 
 		public void ReleaseResource()
 		{
-			released = true;
 			// Dispose, not Close: Mono ignores Close while another modal form is the active one.
 			form.Dispose();
 		}
