@@ -91,6 +91,13 @@ namespace AISpaceship.Tests
 			gm.UpdateTestCollisionStarSequence();
 			Assert.NotSame(star, gm.AerocraftToAllStarCollisionTest());
 
+			Star last = (Star)gm.TotalStarList[gm.StarNum - 1];
+			gm.SetAerocraftPosition(last.Postion.pX, last.Postion.pY, last.Postion.pZ);
+			gm.UpdateTestCollisionStarSequence();
+			Assert.Same(last, gm.AerocraftToAllStarCollisionTest());
+			gm.UpdateShowStarList();
+			Assert.True(gm.ShowStarList.Contains(last));
+
 			gm.SetAerocraftPosition(0, -GameModel.WorldHight / 2 - 1, 0);
 			Assert.True(gm.AerocraftToPlaneCollisionTest());
 			gm.SetAerocraftPosition(GameModel.WorldWidth / 2 + 1, 0, 0);
@@ -123,7 +130,7 @@ namespace AISpaceship.Tests
 			Assert.True(gm.backStarSequence <= gm.preStarSequence);
 			Assert.True(((Star)stars[gm.backStarSequence]).Postion.pZ <= -GameModel.randomStarMaximumRadius);
 			Assert.True(((Star)stars[gm.preStarSequence + 1]).Postion.pZ > GameModel.randomStarMaximumRadius);
-			Assert.Equal(gm.preShowStarSequence - gm.backShowStarSequence, gm.ShowStarList.Count);
+			Assert.Equal(gm.preShowStarSequence - gm.backShowStarSequence + 1, gm.ShowStarList.Count);
 			for (int i = 0; i < gm.ShowStarList.Count; i++)
 				Assert.Same(stars[gm.backShowStarSequence + i], gm.ShowStarList[i]);
 			Assert.True(((Star)gm.ShowStarList[0]).Postion.pZ <= -600);

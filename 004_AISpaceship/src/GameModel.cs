@@ -542,8 +542,9 @@ namespace AISpaceship
 		/// <summary>
 		/// Recursive binary search over totalStarList, which must already be sorted by Z ascending
 		/// (ProduceRandomStar sorts it). It returns an index, not a match: once the window narrows
-		/// to two neighbours it returns the lower bound. For example, with Z values 0,10,20,30 and
-		/// value 25 over 0..3, mid is 1, then 2, and it returns 2.
+		/// to two neighbours it returns the lower bound, or the upper one when value is not below
+		/// its Z, which only the last star can be. For example, with Z values 0,10,20,30 and value
+		/// 25 over 0..3, mid is 1, then 2, and it returns 2; value 35 returns 3.
 		/// </summary>
 		private int BinSearch(float value,int pre,int back)
 		{
@@ -553,7 +554,7 @@ namespace AISpaceship
 			{
 				// Stopping when pre and back are adjacent keeps mid from equalling pre, which
 				// would recurse forever.
-				return pre;
+				return value>=((Star)(totalStarList[back])).Postion.pZ ? back : pre;
 			}
 
 			int mid=(pre+back)/2;;
@@ -607,9 +608,9 @@ namespace AISpaceship
 
 					showStarList.Clear();
 
-				// The upper bound is exclusive here, while collision testing includes
-				// preStarSequence. The star at preShowStarSequence is therefore never shown.
-				for(int i=backShowStarSequence;i<preShowStarSequence;i++)
+				// Both bounds are inclusive, as in collision testing, so the star at
+				// preShowStarSequence, within the view plane, is shown.
+				for(int i=backShowStarSequence;i<=preShowStarSequence;i++)
 				{
 					showStarList.Add(totalStarList[i]);
 				}
