@@ -121,11 +121,11 @@ namespace AISpaceship
 		{
 			if(obj is Star)
 			{
-				Star temper=(Star) obj;
+				Star star=(Star) obj;
 				//根据z位置来排序
-				return  p.pZ.CompareTo(temper.p.pZ); 
+				return  p.pZ.CompareTo(star.p.pZ); 
 			}
-			throw new ArgumentException("object is not a Temperature");
+			throw new ArgumentException("object is not a Star");
 		}
 		#endregion
 
@@ -404,7 +404,7 @@ namespace AISpaceship
 		/// <summary>飞行器和所有太空物体之间的碰撞检查
 		/// </summary>
 		/// <returns></returns>
-		public Star AerocraftToAllStarCollisionTest() //1
+		public Star AerocraftToAllStarCollisionTest()
 		{
 		    //注意：测试的时候，那些不需要测试的星星可以完全不算了
 			for(int i=backStarSequence;i<=preStarSequence;i++)
@@ -423,9 +423,8 @@ namespace AISpaceship
 		/// <summary>飞行器和世界边界之间的碰撞检查
 		/// </summary>
 		/// <returns></returns>
-		public bool AerocraftToPlaneCollisionTest() //2
+		public bool AerocraftToPlaneCollisionTest()
 		{
-			float halfLength=worldLength/2;
 			float halfWidth=worldWidth/2;
 			float halfHight=worldHight/2;
 			// Only X and Y are bounded here. Leaving the world along Z is handled by IfFinish
@@ -455,7 +454,7 @@ namespace AISpaceship
 		/// <summary>总碰撞检查，所有动态物体和静态物体之间
 		/// </summary>
 		/// <returns></returns>
-		public bool AerocraftCollisionTest() //2
+		public bool AerocraftCollisionTest()
 		{
 			if(AerocraftToAllStarCollisionTest()!=null || AerocraftToPlaneCollisionTest())
 			{
@@ -472,21 +471,17 @@ namespace AISpaceship
 		/// <param name="z"></param>
 		/// <param name="r"></param>
 		/// <returns></returns>
-		private bool AddStar(float x,float y,float z,float r,Microsoft.DirectX.Direct3D.ColorValue cv) //3
+		private bool AddStar(float x,float y,float z,float r,Microsoft.DirectX.Direct3D.ColorValue cv)
 		{
-			//1
 			Star star=new Star(x,y,z,r);
 			star.StarColorValue=cv;
-			//2
 			foreach(Star s in totalStarList)
 			{
-				//2.1
 				if(this.StarToStarCollisionTest(star, s,minimumStarToStarSpacing))
 				{
 					return false;
 				}
 			}
-			//3
 			totalStarList.Add(star);
 			return true;
 		}//private bool AddStar(float x,float y,float z,float r,ColorValue cv) 
@@ -495,7 +490,7 @@ namespace AISpaceship
 
 		/// <summary>产生Random星星
 		/// </summary>
-		public void ProduceRandomStar()//4
+		public void ProduceRandomStar()
 		{
 			
 				lock (this)
@@ -513,19 +508,14 @@ namespace AISpaceship
 					for(int i=0;this.totalStarList.Count<randomStarNum && i<tryTime;i++)
 				
 					{
-						//1.1.1
 						float x=RandomMaker.MakeRandom.Between(-worldWidth/2,worldWidth/2);
-						//1.1.2
 						float y=RandomMaker.MakeRandom.Between(-worldHight/2,worldHight/2);
-						//1.1.3
 						float z=RandomMaker.MakeRandom.Between(-worldLength/2,worldLength/2);
-						//1.1.4
 						float r=RandomMaker.MakeRandom.Between(randomStarMinimumRadius,randomStarMaximumRadius);
 
 						int r2=(int)RandomMaker.MakeRandom.Between(0,150);
 						int g2=(int)RandomMaker.MakeRandom.Between(0,150);
 						int b2=(int)RandomMaker.MakeRandom.Between(50,250);
-						//1.3
 						AddStar(x,y,z,r,new ColorValue(r2,g2,b2) );
 					}
 					// Sorting by Z is required by BinSearch and by the index windows built on it.
@@ -557,7 +547,7 @@ namespace AISpaceship
 				return value>=((Star)(totalStarList[back])).Postion.pZ ? back : pre;
 			}
 
-			int mid=(pre+back)/2;;
+			int mid=(pre+back)/2;
 			float midValue=((Star)(totalStarList[mid])).Postion.pZ;
 
 			if(value<midValue)//还需要向下查找
@@ -580,7 +570,7 @@ namespace AISpaceship
 
 		/// <summary>扫描并更新碰撞检查的星星序列
 		/// </summary>
-		public void UpdateTestCollisionStarSequence() //5
+		public void UpdateTestCollisionStarSequence()
 		{
 
 			//扫描添加新出现的星星的序列号
@@ -594,7 +584,7 @@ namespace AISpaceship
 
 		/// <summary>扫描并更新显示的星星序列
 		/// </summary>
-		public void UpdateShowStarList()//6
+		public void UpdateShowStarList()
 		{
 			lock (this)
 			{
@@ -625,7 +615,6 @@ namespace AISpaceship
 		/// <param name="time"></param>
 		public void UpdateAerocraftByControl(float time)
 		{
-			//1
 			float jetA=aerocraft.JetAccelerationMagnitude;
 			
 			// Only one direction of thrust applies at a time. A state not listed here keeps the
