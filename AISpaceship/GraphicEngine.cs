@@ -98,7 +98,6 @@ namespace AISpaceship
 			Mesh m;
 			foreach(Star star in gameModel.TotalStarList)
 			{
-				m = null;
 				// Each star gets its own sphere because radii differ; the mesh at index i belongs
 				// to TotalStarList[i], and that pairing is what DrawAllStar relies on.
 				m = Mesh.Sphere(device, star.Radius, 15, 5);
@@ -162,20 +161,20 @@ namespace AISpaceship
             device.Lights[lightIndex].Enabled = true;
 
             int startIndex = 3;
-            int per_currentColorValue = 45;
-            int per_per_currentColorValue = -2;
-            float per_range = 800;
-            float per_per_range = 30;
+            int colorValue = 45;
+            int colorValueStep = -2;
+            float range = 800;
+            float rangeStep = 30;
             // Five more point lights at the craft centre, lights 3 to 7, each dimmer and wider:
             // colour 43, 41, 39, 37, 35 and range 830, 860, 890, 920, 950.
             for (int i = startIndex; i < startIndex + 5; i++)
             {
-                per_currentColorValue += per_per_currentColorValue;
-                per_range += per_per_range;
+                colorValue += colorValueStep;
+                range += rangeStep;
                 device.Lights[i].Type = LightType.Point;
-                device.Lights[i].Range = per_range;
+                device.Lights[i].Range = range;
                 device.Lights[i].DiffuseColor = new ColorValue(
-                    per_currentColorValue, per_currentColorValue, per_currentColorValue);
+                    colorValue, colorValue, colorValue);
                 device.Lights[i].Attenuation0 = 0.5f;
                 device.Lights[i].Position = new Vector3(aerocraft.Postion.pX, aerocraft.Postion.pY, aerocraft.Postion.pZ);
                 device.Lights[i].Update();
@@ -201,7 +200,7 @@ namespace AISpaceship
             float pushRange = 0.6f;
 			// A random flame length between 6 and 10 times 0.6 each frame makes the flame flicker;
 			// the None state sets it to 0 so the flame collapses flat.
-			float pushPower = (float)RandomMaker.MakeRandom.RapidBetween(6,10) * pushRange;
+			float pushPower = RandomMaker.MakeRandom.RapidBetween(6,10) * pushRange;
 			if(aerocraft.CurrentControlState == ControlState.Forward)
 			{
 				// Rotations are pre-multiplied onto the aerocraft's world transform set in
@@ -411,41 +410,40 @@ namespace AISpaceship
 		{
 			float delta = 1500;
 			int index = 0;
-			int lightBlue = System.Drawing.Color.DarkBlue.ToArgb();
+			int darkBlue = System.Drawing.Color.DarkBlue.ToArgb();
 			// Four lines per slice, two vertices each. Example: length 30000, delta 1500 gives
 			// (20+1)*4 = 84 lines and 168 vertices; the loop fills 20 slices, so the extra slice's
 			// vertices stay zeroed and are drawn as degenerate lines.
 			lineVertsNum = ((int)(length/delta)+1)*4;
 			lineVerts = new Microsoft.DirectX.Direct3D.CustomVertex.PositionColored[lineVertsNum*2];
 			
-			index = 0;
             // Slices run from -length/2 up to but not including +length/2, so the far end of the
             // world has no ring.
             for (float i = -0.5f * length; i < 0.5f * length; i += delta)
             {
                 //line 1
                 lineVerts[index].Position = new Vector3(+width / 2, +height / 2, i);
-                lineVerts[index].Color = lightBlue;
+                lineVerts[index].Color = darkBlue;
                 lineVerts[index + 1].Position = new Vector3(-width / 2, +height / 2, i);
-                lineVerts[index + 1].Color = lightBlue;
+                lineVerts[index + 1].Color = darkBlue;
                 index += 2;
                 //line 2
                 lineVerts[index].Position = new Vector3(+width / 2, -height / 2, i);
-                lineVerts[index].Color = lightBlue;
+                lineVerts[index].Color = darkBlue;
                 lineVerts[index + 1].Position = new Vector3(-width / 2, -height / 2, i);
-                lineVerts[index + 1].Color = lightBlue;
+                lineVerts[index + 1].Color = darkBlue;
                 index += 2;
                 //line 3
                 lineVerts[index].Position = new Vector3(+width / 2, +height / 2, i);
-                lineVerts[index].Color = lightBlue;
+                lineVerts[index].Color = darkBlue;
                 lineVerts[index + 1].Position = new Vector3(+width / 2, -height / 2, i);
-                lineVerts[index + 1].Color = lightBlue;
+                lineVerts[index + 1].Color = darkBlue;
                 index += 2;
                 //line 4
                 lineVerts[index].Position = new Vector3(-width / 2, +height / 2, i);
-                lineVerts[index].Color = lightBlue;
+                lineVerts[index].Color = darkBlue;
                 lineVerts[index + 1].Position = new Vector3(-width / 2, -height / 2, i);
-                lineVerts[index + 1].Color = lightBlue;
+                lineVerts[index + 1].Color = darkBlue;
                 index += 2;
             }
 		}
@@ -608,10 +606,10 @@ namespace AISpaceship
             {
                 // Each frame the camera moves 60% of the remaining way toward the craft. Example:
                 // 100 units apart now gives 40 left next frame, then 16, so it trails smoothly.
-                float radix = 0.6f;
-                nowX = aerocraftPositionLastTime.pX + radix * (gameModel.Aerocraft.Postion.pX - aerocraftPositionLastTime.pX);
-                nowY = aerocraftPositionLastTime.pY + radix * (gameModel.Aerocraft.Postion.pY - aerocraftPositionLastTime.pY);
-                nowZ = aerocraftPositionLastTime.pZ + radix * (gameModel.Aerocraft.Postion.pZ - aerocraftPositionLastTime.pZ);
+                float followRatio = 0.6f;
+                nowX = aerocraftPositionLastTime.pX + followRatio * (gameModel.Aerocraft.Postion.pX - aerocraftPositionLastTime.pX);
+                nowY = aerocraftPositionLastTime.pY + followRatio * (gameModel.Aerocraft.Postion.pY - aerocraftPositionLastTime.pY);
+                nowZ = aerocraftPositionLastTime.pZ + followRatio * (gameModel.Aerocraft.Postion.pZ - aerocraftPositionLastTime.pZ);
             }
             else
             {
