@@ -22,7 +22,7 @@ namespace AISpaceship
 			logicControler_GAControl.Genome = genome;
 			logicControler_GAControl.StartNewGame();
 			logicControler_GAControl.GameCycle();
-			genome.fitness = ((Object_3D)gameModel.Aerocraft).Postion.pZ;
+			genome.fitness = gameModel.Aerocraft.Postion.pZ;
 		}
 		
 		public bool Achieve(Genome genome)

@@ -119,9 +119,9 @@ namespace AISpaceship
             logicControler = new LogicControler_HumanControl(gameModel);
             PresentationControler_WithForm_ForHuman pc = new PresentationControler_WithForm_ForHuman(gameModel, logicControler);
 
-            mvarPt = pt;
+            perspectiveType = pt;
             // Any unknown perspective falls back to first person.
-            switch (mvarPt)
+            switch (perspectiveType)
             {
                 case PerspectiveType.FirstPerson:
                     pc.ProduceNewForm_FirstPerson();
@@ -171,7 +171,7 @@ namespace AISpaceship
 
         #region 与界面交互
 
-        private PerspectiveType mvarPt;
+        private PerspectiveType perspectiveType;
 
         /// <summary>
         /// Ending first means a restart always begins a new game rather than running two loops on
@@ -277,8 +277,8 @@ namespace AISpaceship
             noDemoPresentationControler.InitResource();
             var tempPc = new PresentationControler_WithForm(gameModel, logicControler);
 
-            mvarPt = pt;
-            switch (mvarPt)
+            perspectiveType = pt;
+            switch (perspectiveType)
             {
                 case PerspectiveType.FirstPerson:
                     tempPc.ProduceNewForm_FirstPerson();
@@ -330,7 +330,7 @@ namespace AISpaceship
 
         #region 与界面交互
 
-        private PerspectiveType mvarPt;
+        private PerspectiveType perspectiveType;
         public event TaskOverHandler OnTaskOver;
 
         public override void StartTask()
@@ -356,12 +356,12 @@ namespace AISpaceship
 
         protected override void ThreadForDemo()
         {
-            var fitnesEvaluater = new AlgorithmEngine.GenAlgHandler_ControlGame_Sorted();//不排序不行
+            var genAlgHandler = new AlgorithmEngine.GenAlgHandler_ControlGame_Sorted();//不排序不行
             // Set again on each run, because an aborted replay can leave the window presenter
             // attached.
             logicControler.PresentationControler = noDemoPresentationControler;
-            var genAlgHandler = new FitnessEvaluater_ForControlGame(gameModel, logicControler);
-            genAlg = new AlgorithmEngine.GenAlg_SortedAndElited(fitnesEvaluater, genAlgHandler);
+            var fitnessEvaluater = new FitnessEvaluater_ForControlGame(gameModel, logicControler);
+            genAlg = new AlgorithmEngine.GenAlg_SortedAndElited(genAlgHandler, fitnessEvaluater);
             // 200 genomes over 500 generations means up to 100000 simulated flights before the
             // replay.
             genAlg.PopSize = 200;//基因组个数

@@ -187,7 +187,6 @@ namespace AlgorithmEngine
 				//g1 and g2 将这个代的新基因序列储存起来
 				//1.首先随机(或根据一定的规则)选出两个用于下一代的染色体
 				Genome g1, g2;
-				g1 = g2 = null;
 				g1 = GAHandler.Select (this.listPopulation);
 				g2 = GAHandler.Select (this.listPopulation);
 

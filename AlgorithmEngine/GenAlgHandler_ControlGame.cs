@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using AlgorithmEngine;
 using RandomMaker;
 
 namespace AlgorithmEngine
